@@ -1,0 +1,88 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class BlockTitleScript : MonoBehaviour {
+
+	public GameObject block;
+	public bool touched;
+
+	public Material touchMaterial;
+	public Material hitMaterial;
+	
+	
+	[System.NonSerialized]
+	public static string gameMode;
+	
+	
+	// Use this for initialization	
+	public void Start () 
+	{	
+		block = this.transform.gameObject;		
+		touched = false;
+	}
+	
+	// Update is called once per frame
+	public void Update () 
+	{		
+		if (true == touched) 
+		{
+			transform.Rotate(Vector3.right * (100 * Time.deltaTime));	
+		}
+		
+		if (!Input.GetMouseButtonDown(0)
+		&& (Input.touchCount <= 0 || Input.GetTouch(0).phase != TouchPhase.Began)) 
+		{
+			return;
+		}
+		Ray ray			= Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hit	= new RaycastHit();		
+					
+		if (Physics.Raycast(ray, out hit, 14)) 
+		{
+			Transform objectHit = hit.transform;
+				
+						
+			if (hit.transform == block.transform && hit.transform.name == "CubePlayArcade")
+			{								
+				StartCoroutine(PlayArcade());				
+				touched = true;
+				audio.Play();
+				renderer.material = touchMaterial;											
+			}
+			
+			if (hit.transform == block.transform && hit.transform.name == "CubePlaySpeed")
+			{								
+				StartCoroutine(PlaySpeed());				
+				touched = true;
+				audio.Play();
+				renderer.material = touchMaterial;											
+			}
+			
+			if (hit.transform == block.transform && hit.transform.name == "CubeExit")
+			{
+				renderer.material = hitMaterial;						
+				touched = true;
+				Quit();
+			}
+		}
+			
+	}
+	
+	
+	public IEnumerator PlayArcade() {
+		PlayerPrefs.SetInt("GameMode",1);		
+		yield return new WaitForSeconds(2);
+		Application.LoadLevel(2);
+	}
+	
+	public IEnumerator PlaySpeed() {
+		PlayerPrefs.SetInt("GameMode",2);		
+		yield return new WaitForSeconds(2);
+		Application.LoadLevel(2);
+	}
+	
+	public void Quit() {
+		Application.Quit();
+	}	
+}
