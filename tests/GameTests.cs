@@ -89,4 +89,13 @@ public class GameTests {
 		Assert.Contains("HitWhiteText: Time Up.\n Scored: 1\n", steps[6]);
 		Assert.Equal(1, PlayerPrefs.GetInt("PlayerSpeedScore"));
 	}
+
+	[Fact]
+	public void BlackCubeAboveAnUntouchedOneDoesNotScore()
+	{
+		string[] steps = Play(ToArcade + "tap 3 2\nwait 0.1\ntap -3 0\nwait 0.1\n");
+		Assert.Contains("One Below", steps[3]);
+		Assert.DoesNotContain("Score: 1", steps[4]);
+		Assert.Contains("Score: 1\n", steps[6]);
+	}
 }

@@ -64,7 +64,7 @@ public class BlockScript : MonoBehaviour {
 								{
 									print("One Below");
 									oneBelow = true;
-									continue;
+									break;
 								}
 							}
 							oneBelow = false;
