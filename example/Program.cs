@@ -73,6 +73,7 @@ public static class Program {
 	}
 
 	// Rows of four cubes, 2 units each, at x = -3, -1, 1, 3 and y = 2 * row; row r's black cube is column (3 * r) % 4.
+	// The cubes find the camera by its MainCamera tag: their cameraMain field is left unset.
 	static void Game()
 	{
 		Level(2, "game");
@@ -95,7 +96,6 @@ public static class Program {
 				GameObject cube = Cube(column == 3 * row % 4 ? "CubeBlack" : "CubeWhite", 2 * column - 3, 2 * row);
 				cube.tag = cube.name == "CubeBlack" ? "CubeBlack" : "Untagged";
 				BlockScript block = cube.AddComponent<BlockScript>();
-				block.cameraMain = camera;
 				block.lowerMark = lowerMark;
 				block.touchMaterial = touchMaterial;
 				block.hitMaterial = hitMaterial;

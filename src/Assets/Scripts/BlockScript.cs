@@ -25,10 +25,10 @@ public class BlockScript : MonoBehaviour {
 	{	
 		block = transform.gameObject;
 		touched = false;
+		cameraMain = GameObject.FindGameObjectWithTag("MainCamera");
 		newHeight = cameraMain.transform.position.y;
 		oneBelow = false;
 		cube = GameObject.FindGameObjectsWithTag("CubeBlack");
-		cameraMain = GameObject.FindGameObjectWithTag("MainCamera");
 	}
 	
 	// Update is called once per frame
