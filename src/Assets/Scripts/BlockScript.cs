@@ -50,7 +50,6 @@ public class BlockScript : MonoBehaviour {
 				
 				if (Physics.Raycast(ray, out hit, 14)) 
 				{	
-					Transform objectHit = hit.transform;
 					
 					if (hit.transform == block.transform && hit.transform.name == "CubeBlack")
 					{				

@@ -40,7 +40,6 @@ public class BlockTitleScript : MonoBehaviour {
 					
 		if (Physics.Raycast(ray, out hit, 14)) 
 		{
-			Transform objectHit = hit.transform;
 				
 						
 			if (hit.transform == block.transform && hit.transform.name == "CubePlayArcade")

@@ -42,7 +42,6 @@ public class ZBlockScript_Old : MonoBehaviour {
 				RaycastHit hit = new RaycastHit();
 				if (Physics.Raycast(ray, out hit, 38)) 
 				{
-					Transform objectHit = hit.transform;
 					if (hit.transform == block.transform && hit.transform.name == "CubeBlack")
 					{
 						

@@ -37,7 +37,6 @@ public class ZBlockTitleScript_Old : MonoBehaviour {
 					
 		if (Physics.Raycast(ray, out hit, 14)) 
 		{
-			Transform objectHit = hit.transform;
 				
 						
 			if (hit.transform == block.transform && hit.transform.name == "CubePlay")
