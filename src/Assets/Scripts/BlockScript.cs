@@ -73,7 +73,7 @@ public class BlockScript : MonoBehaviour {
 						{
 							CameraScript.cubeCount++;
 							CameraScript.gameOverType = 1;
-							CameraScript.speedMultiplier++;
+							CameraScript.cubesSinceBoost++;
 							audio.Play();
 							renderer.material = touchMaterial;	
 						}						

@@ -13,7 +13,7 @@ public class CameraScript : MonoBehaviour {
 	public float moveSpeed;
 	public float speedCount;
 	[System.NonSerialized]
-	public static float speedMultiplier;
+	public static float cubesSinceBoost;
 	public tk2dTextMesh hitWhiteText;
 	public tk2dTextMesh boostText;
 	public tk2dTextMesh tipArcadeText;
@@ -45,7 +45,7 @@ public class CameraScript : MonoBehaviour {
 		boostText.text = "";
 		audio.pitch = 1;
 		adShow = 0;
-		speedMultiplier = 0;
+		cubesSinceBoost = 0;
 		gameOverType = 0;
 		timer = 30;		
 		gameMode = PlayerPrefs.GetInt("GameMode");
@@ -106,7 +106,7 @@ public class CameraScript : MonoBehaviour {
 		
 		if (gameOver == true) StartCoroutine(GameOver());
 		
-		if (speedMultiplier == 10 && gameMode == 1) StartCoroutine(SpeedBoost());	
+		if (cubesSinceBoost == 10 && gameMode == 1) StartCoroutine(SpeedBoost());	
 		
 		if (timer <= 0 && gameMode == 2) {
 			gameOver = true;
@@ -162,7 +162,7 @@ public class CameraScript : MonoBehaviour {
 	public IEnumerator SpeedBoost() {
 		speedCount += 0.5f;
 		audio.pitch += 0.1f;
-		speedMultiplier = 0;
+		cubesSinceBoost = 0;
 		boostText.text = "Speed Boost!";
 		yield return new WaitForSeconds(1);	
 		boostText.text = "";

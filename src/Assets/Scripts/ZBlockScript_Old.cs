@@ -50,7 +50,7 @@ public class ZBlockScript_Old : MonoBehaviour {
 						{
 							CameraScript.cubeCount++;
 							CameraScript.gameOverType = 1;
-							CameraScript.speedMultiplier++;
+							CameraScript.cubesSinceBoost++;
 							audio.Play();
 							renderer.material = touchMaterial;									
 						}

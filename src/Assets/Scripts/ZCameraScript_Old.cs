@@ -13,7 +13,7 @@ public class ZCameraScript_Old : MonoBehaviour {
 	public float moveSpeed;
 	public float speedCount;
 	[System.NonSerialized]
-	public static float speedMultiplier;
+	public static float cubesSinceBoost;
 	public tk2dTextMesh hitWhiteText;
 	public tk2dTextMesh boostText;
 	public tk2dTextMesh tipText;
@@ -41,7 +41,7 @@ public class ZCameraScript_Old : MonoBehaviour {
 		boostText.text = "";
 		audio.pitch = 1;
 		adShow = 0;
-		speedMultiplier = 0;
+		cubesSinceBoost = 0;
 		gameOverType = 0;
 	}
 	
@@ -67,7 +67,7 @@ public class ZCameraScript_Old : MonoBehaviour {
 		
 		if (gameOver == true) StartCoroutine(GameOver());
 		
-		if (speedMultiplier == 10) StartCoroutine(SpeedBoost());	
+		if (cubesSinceBoost == 10) StartCoroutine(SpeedBoost());	
 	}	
 	
 	public IEnumerator GameOver() {
@@ -105,7 +105,7 @@ public class ZCameraScript_Old : MonoBehaviour {
 	public IEnumerator SpeedBoost() {
 		speedCount += 0.5f;
 		audio.pitch += 0.1f;
-		speedMultiplier = 0;
+		cubesSinceBoost = 0;
 		boostText.text = "Speed Boost!";
 		yield return new WaitForSeconds(1);	
 		boostText.text = "";
